@@ -745,7 +745,7 @@ public class TileRegion : MonoBehaviour
 
 	public static bool IsBreakable(Brick tile)
 	{
-		if (tile is Rock && ((Rock)tile).type == Rock.Type.Unbreakable)
+		if (tile is Rock && ((Rock)tile).type == Rock.RockType.Normal)
 		{
 			return false;
 		}
