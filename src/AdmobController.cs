@@ -25,10 +25,7 @@ public class AdmobController : MonoBehaviour
 		return false;
 	}
 
-	/// <summary>
-	/// Replaces the ad of that kind with a new one and loads it; with showWhenLoaded it shows as
-	/// soon as it has loaded.
-	/// </summary>
+	// Replaces the ad of that kind with a new one and loads it.
 	public void RequestInterstitial(bool video, bool showWhenLoaded)
 	{
 		InterstitialAd ad = new InterstitialAd(video ? videoInterstitialId : interstitialId);
@@ -36,8 +33,6 @@ public class AdmobController : MonoBehaviour
 			videoInterstitial = ad;
 		else
 			interstitial = ad;
-		if (showWhenLoaded)
-			ad.AdLoaded += (sender, args) => ad.Show();
 		ad.LoadAd(new AdRequest());
 	}
 }

@@ -66,7 +66,7 @@ public class Ball : MonoBehaviour
 
 		float x = pos.x + direct.x * distance;
 		if (direct.x < 0 && x - radius < left || direct.x > 0 && x + radius > right
-			|| direct.x != 0 && Hit(new Vector3(x + (direct.x < 0 ? -radius : radius), pos.y, pos.z)))
+			|| direct.x != 0 && Hit(new Vector3(x + (direct.x < 0 ? -radius : radius), pos.y, pos.z), Vector3.up))
 			direct.x = -direct.x;
 		else
 			pos.x = x;
@@ -76,7 +76,7 @@ public class Ball : MonoBehaviour
 		float y = pos.y + direct.y * distance;
 		Vector3 paddle = Player.instance.transform.position;
 		if (direct.y > 0 && y + radius > TileRegion.instance.transform.position.y
-			|| direct.y != 0 && Hit(new Vector3(pos.x, y + (direct.y < 0 ? -radius : radius), pos.z)))
+			|| direct.y != 0 && Hit(new Vector3(pos.x, y + (direct.y < 0 ? -radius : radius), pos.z), Vector3.right))
 		{
 			direct.y = -direct.y;
 		}
@@ -100,8 +100,14 @@ public class Ball : MonoBehaviour
 		}
 	}
 
-	/// <summary>Hits what lies at the probe point; returns whether the ball bounces.</summary>
-	bool Hit(Vector3 probe)
+	/// <summary>Hits what lies ahead at either side of the leading edge; returns whether the ball
+	/// bounces.</summary>
+	bool Hit(Vector3 edge, Vector3 side)
+	{
+		return HitAt(edge + side * radius * 0.7f) || HitAt(edge - side * radius * 0.7f);
+	}
+
+	bool HitAt(Vector3 probe)
 	{
 		TileRegion region = TileRegion.instance;
 		Vector2 cell = region.GetLocalPosition(probe);

@@ -2,12 +2,10 @@ public class BallSpell : Spell
 {
 	/// <summary>
 	/// Selects this spell for the balls while charges remain, deselects it when checked, and opens
-	/// the shop when no charge is left. Inactive while PLAYING, when the spell panel is hidden.
+	/// the shop when no charge is left.
 	/// </summary>
 	public void OnClick()
 	{
-		if (GameState.currentState == GameState.State.PLAYING)
-			return;
 		if (isChecked)
 		{
 			TileRegion.instance.SelectBallSpell(null);
