@@ -114,7 +114,10 @@ public static class Scenes
 		util.bigBrickPrefabs[0].hits = 3;
 		util.rockPrefabs = Bricks<Rock>("rock", 4);
 		for (int i = 0; i < 4; i++)
+		{
 			util.rockPrefabs[i].type = (Rock.RockType)i;
+			util.rockPrefabs[i].hits = 1;
+		}
 		util.keyPrefabs = Bricks<Key>("key", 2);
 		util.lockPrefabs = Bricks<Lock>("lock", 2);
 		util.giftPrefab = Bricks<Gift>("gift", 1)[0];

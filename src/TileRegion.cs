@@ -613,7 +613,7 @@ public class TileRegion : MonoBehaviour
 				}
 			}
 		}
-		foreach (var m in monsters)
+		foreach (var m in monsters.ToArray())
 		{
 			// Monsters are not in the grid, so the same 3x3 area is checked by their cell
 			// position.
