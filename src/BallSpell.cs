@@ -16,12 +16,7 @@ public class BallSpell : Spell
 		}
 		else
 		{
-			SpellShopDialog dialog = (SpellShopDialog)DialogController.instance.GetDialog(DialogType.SpellShop);
-			dialog.onDialogCompleteClosed += UpdateCheckState;
-			dialog.SetType(type);
-			dialog.onWatchVideo += WatchVideo;
-			DialogController.instance.ShowDialog(dialog, DialogShow.OVER_CURRENT);
-			Sound.instance.PlayButton(Sound.Button.Default);
+			ShowSpellShop();
 		}
 	}
 }

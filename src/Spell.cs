@@ -59,6 +59,26 @@ public class Spell : MonoBehaviour {
 	}
 
 
+	/// <summary>
+	/// Opens the shop over the current dialog, for a spell with no charges left.
+	/// </summary>
+	protected void ShowSpellShop() {
+		SpellShopDialog dialog = (SpellShopDialog)DialogController.instance.GetDialog (DialogType.SpellShop);
+		// Closing the shop refreshes the count, and its watch-video option starts the ad
+		// flow.
+		dialog.onDialogCompleteClosed += OnBuyComplete;
+		dialog.SetType (type);
+		dialog.onWatchVideo += OnWatchVideo;
+		DialogController.instance.ShowDialog (dialog, DialogShow.OVER_CURRENT);
+		Sound.instance.PlayButton (Sound.Button.Default);
+	}
+	private void OnBuyComplete() {
+		UpdateCheckState ();
+	}
+	private void OnWatchVideo() {
+		WatchVideo ();
+	}
+
 	public void WatchVideo() {
 		LoadingProgress.instance.ShowProgress (3f);
 		// If no ad can show now, one is requested and shown once loaded. watchVideo marks a

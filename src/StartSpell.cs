@@ -11,23 +11,10 @@ public class StartSpell : Spell {
 			if (num > 0) {
 				SelectSpell (true);
 			} else {
-				SpellShopDialog dialog = (SpellShopDialog)DialogController.instance.GetDialog (DialogType.SpellShop);
-				// Closing the shop refreshes the count, and its watch-video option starts the ad
-				// flow.
-				dialog.onDialogCompleteClosed += OnBuyComplete;
-				dialog.SetType (type);
-				dialog.onWatchVideo += OnWatchVideo;
-				DialogController.instance.ShowDialog (dialog, DialogShow.OVER_CURRENT);
-				Sound.instance.PlayButton (Sound.Button.Default);
+				ShowSpellShop ();
 			}
 		} else {
 			SelectSpell (false);
 		}
-	}
-	private void OnBuyComplete() {
-		UpdateCheckState ();
-	}
-	private void OnWatchVideo() {
-		WatchVideo ();
 	}
 }
