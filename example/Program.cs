@@ -45,7 +45,7 @@ public static class Example
 		switch (words[0])
 		{
 			case "level":
-				if (Scenes.current == 1 && DialogController.instance.current == null)
+				if (Scenes.current == 1)
 				{
 					LevelController.selectedLevel = (int)Number(1);
 					DialogController.instance.ShowDialog(DialogType.StartLevel, DialogShow.REPLACE_CURRENT);
@@ -86,7 +86,8 @@ public static class Example
 			Console.Error.WriteLine("no button " + name + " to press here");
 	}
 
-	/// <summary>The buttons a player can press now: those of the dialog on top, else the scene's.</summary>
+	/// <summary>The buttons a player can press now: those of the dialog on top, the map's, and the
+	/// ball spells while no dialog shows and the spell panel is not hidden.</summary>
 	static Dictionary<string, Action> Buttons(Dialog top)
 	{
 		Dictionary<string, Action> buttons = new Dictionary<string, Action>();
@@ -104,15 +105,14 @@ public static class Example
 			if (top is OkDialog ok)
 				buttons["Ok"] = ok.OnOkClick;
 		}
-		else if (Scenes.current == 1)
+		if (Scenes.current == 1)
 		{
 			MapMenu menu = MapMenu.instance;
 			buttons["Back"] = menu.OnBackClick;
 			buttons["Shop"] = menu.OnShopClick;
-			if (menu.buyLivesBtn.activeInHierarchy)
-				buttons["BuyLives"] = menu.OnShopLivesClick;
+			buttons["BuyLives"] = menu.OnShopLivesClick;
 		}
-		else if (Scenes.current == 2 && TileRegion.instance.spellAnim.lastTrigger != "hide")
+		else if (top == null && Scenes.current == 2 && TileRegion.instance.spellAnim.lastTrigger != "hide")
 		{
 			foreach (BallSpell spell in TileRegion.instance.ballSpells)
 				buttons[spell.type.ToString()] = spell.OnClick;
