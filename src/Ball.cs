@@ -118,9 +118,10 @@ public class Ball : MonoBehaviour
 			bool broken = tile.OnCollisWithBall(transform.position, type == Spell.SpellType.Fire);
 			// Steel goes on through a tile that broke.
 			bounce = !(broken && type == Spell.SpellType.Steel);
-			// Lightning also strikes the breakable tile nearest to the hit.
+			// Lightning also strikes the breakable tile nearest to the hit: the same tile again when
+			// it still stands.
 			Brick near = type == Spell.SpellType.Lightning && region.balls.Contains(this) ? region.FindNear(probe) : null;
-			if (near != null && near != tile)
+			if (near != null)
 				near.OnCollisWithBall(transform.position);
 		}
 		else
