@@ -90,6 +90,7 @@ public static class Scenes
 		{
 			region.starBgs[i] = Add<Image>("star bg " + i, canvas);
 			region.stars[i] = Add<Image>("star " + i, region.starBgs[i].transform);
+			region.stars[i].gameObject.SetActive(false);
 		}
 		region.spellAnim = Add<Animator>("spells", canvas);
 		region.ballSpells = new Spell[3];

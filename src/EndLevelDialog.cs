@@ -13,7 +13,7 @@ public class EndLevelDialog : Dialog
 		// A lost level shows no stars.
 		for (int i = 0; i < stars.Length; i++)
 		{
-			stars[i].SetActive(isWin && i < designScores.Length && score >= designScores[i]);
+			stars[i].SetActive(isWin && score >= designScores[i]);
 		}
 	}
 }

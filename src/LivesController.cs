@@ -7,7 +7,6 @@ public static class LivesController
 
 	public static void DebitBalance()
 	{
-		// Never below zero.
-		CPlayerPrefs.SetInt("lives", System.Math.Max(0, GetBalance() - 1));
+		CPlayerPrefs.SetInt("lives", GetBalance() - 1);
 	}
 }

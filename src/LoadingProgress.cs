@@ -6,9 +6,6 @@ public class LoadingProgress : MonoBehaviour
 
 	public GameObject panel;
 
-	// Counts the calls, so an earlier call's timer cannot hide the panel of a later one.
-	private int shownCount;
-
 	void Awake()
 	{
 		instance = this;
@@ -16,12 +13,7 @@ public class LoadingProgress : MonoBehaviour
 
 	public void ShowProgress(float time)
 	{
-		int shown = ++shownCount;
 		panel.SetActive(true);
-		Timer.Schedule(this, time, () =>
-		{
-			if (shown == shownCount)
-				panel.SetActive(false);
-		});
+		Timer.Schedule(this, time, () => panel.SetActive(false));
 	}
 }

@@ -8,9 +8,6 @@ public class Toast : MonoBehaviour
 	public GameObject panel;
 	public Text messageText;
 
-	// Counts the messages shown, so an earlier message's timer cannot hide a later one.
-	private int shownCount;
-
 	void Awake()
 	{
 		instance = this;
@@ -18,13 +15,8 @@ public class Toast : MonoBehaviour
 
 	public void ShowMessage(string text, float time)
 	{
-		int shown = ++shownCount;
 		messageText.text = text;
 		panel.SetActive(true);
-		Timer.Schedule(this, time, () =>
-		{
-			if (shown == shownCount)
-				panel.SetActive(false);
-		});
+		Timer.Schedule(this, time, () => panel.SetActive(false));
 	}
 }

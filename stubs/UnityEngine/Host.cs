@@ -117,7 +117,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message method by name, public or private, declared anywhere in the
-		/// script's class chain; a Start that returns IEnumerator runs as a coroutine.</summary>
+		/// script's class chain.</summary>
 		internal static void Call(MonoBehaviour behaviour, string name, params object[] args)
 		{
 			Type type = behaviour.GetType();
@@ -138,18 +138,14 @@ namespace UnityEngine
 			}
 			if (method == null)
 				return;
-			object result;
 			try
 			{
-				result = method.Invoke(behaviour, args);
+				method.Invoke(behaviour, args);
 			}
 			catch (TargetInvocationException e)
 			{
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
 			}
-			if (result is IEnumerator routine)
-				behaviour.StartCoroutine(routine);
 		}
 
 		/// <summary>Runs a coroutine to its next yield and sets when it goes on.</summary>

@@ -62,7 +62,6 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
 		/// <summary>The angle between two directions, in degrees (0 to 180).</summary>
@@ -71,7 +70,7 @@ namespace UnityEngine
 			float denominator = from.magnitude * to.magnitude;
 			if (denominator < 1e-15f)
 				return 0;
-			float cos = Math.Clamp(Dot(from, to) / denominator, -1f, 1f);
+			float cos = Math.Clamp((from.x * to.x + from.y * to.y + from.z * to.z) / denominator, -1f, 1f);
 			return (float)(Math.Acos(cos) * 180 / Math.PI);
 		}
 
