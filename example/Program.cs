@@ -140,7 +140,8 @@ public static class Example
 		bool map = Scenes.current == 1, game = Scenes.current == 2;
 		TileRegion region = game ? TileRegion.instance : null;
 		Dialog top = map || game ? DialogController.instance.current : null;
-		Spell[] spells = game ? region.ballSpells : top is StartLevelDialog start ? start.spells : null;
+		Spell[] shown = game ? region.ballSpells : top is StartLevelDialog start ? start.spells : new Spell[0];
+		Spell.SpellType[] types = (Spell.SpellType[])Enum.GetValues(typeof(Spell.SpellType));
 		string Key(string key, bool applies, Func<string> value) => " " + key + "=" + (applies ? value() : "-");
 		return "scene=" + Scenes.current
 			+ Key("state", game, () => GameState.currentState.ToString())
@@ -149,7 +150,8 @@ public static class Example
 			+ Key("balls", game, () => region.remainBall.ToString())
 			+ Key("tiles", game, () => region.rowRegions.Sum(row => Enumerable.Range(0, row.childCount).Count(i => row.GetChild(i).GetComponent<Brick>() != null)).ToString())
 			+ Key("lives", true, () => LivesController.GetBalance().ToString())
-			+ Key("spells", spells != null, () => string.Join(",", spells.Select(s => s.type + ":" + Utils.GetSpellRemain(s.type) + (s.isChecked ? "*" : ""))))
+			+ Key("spells", map || game, () => string.Join(",", types.Where(t => t != Spell.SpellType.None)
+				.Select(t => t + ":" + Utils.GetSpellRemain(t) + (shown.Any(s => s.type == t && s.isChecked) ? "*" : ""))))
 			+ Key("dialog", top != null, () => top.dialogType.ToString())
 			+ Key("toast", game && Toast.instance.panel.activeSelf, () => "\"" + Toast.instance.messageText.text + "\"")
 			+ Key("paddle", game, () => Player.instance.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture))

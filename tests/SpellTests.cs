@@ -114,11 +114,11 @@ public class SpellTests
 	public void BallSpellsTurnTheWaitingBallAndAreSpentAtLaunch()
 	{
 		Play.Level(200, Const.LevelType.Quest, "0");
-		Assert.Contains("spells=Fire:1*,", Play.Run("click Fire"));
+		Assert.Contains("Fire:1*,", Play.Run("click Fire"));
 		Assert.Equal(T.Fire, BallType);
-		Assert.Contains("spells=Fire:1,", Play.Run("click Fire"));
+		Assert.Contains("Fire:1,", Play.Run("click Fire"));
 		Assert.Equal(T.None, BallType);
-		Assert.Contains("spells=Fire:0,Lightning:1,Steel:1 ", Shot("Fire", "0", "b3"));
+		Assert.Contains("Fire:0,Lightning:1,Steel:1 ", Shot("Fire", "0", "b3"));
 		Assert.Null(Play.Tile(6, 9));
 		Shot("Lightning", "0", "b1 0 b1");
 		Assert.Null(Play.Tile(8, 9));
@@ -130,14 +130,14 @@ public class SpellTests
 	public void OneBallSpellAtATimeAndOnlyWithCharges()
 	{
 		Play.Level(200, Const.LevelType.Quest, "b1");
-		Assert.Contains("spells=Fire:1,Lightning:1,Steel:1* ", Play.Run("click Fire", "click Steel"));
+		Assert.Contains("Fire:1,Lightning:1,Steel:1* ", Play.Run("click Fire", "click Steel"));
 		Utils.SetSpellRemain(T.Lightning, 0);
 		Assert.Contains("dialog=SpellShop", Play.Run("click Lightning"));
 		Assert.Equal("Lightning Ball", Title);
-		Assert.Contains("spells=Fire:1,Lightning:0,Steel:1* ", Play.Run("click Close"));
+		Assert.Contains("Fire:1,Lightning:0,Steel:1* ", Play.Run("click Close"));
 		Assert.Equal(T.Steel, BallType);
 		Play.Launch();
-		Assert.Contains("spells=Fire:1,Lightning:0,Steel:0 ", Play.Run("wait 0.1"));
+		Assert.Contains("Fire:1,Lightning:0,Steel:0 ", Play.Run("wait 0.1"));
 	}
 
 	[Fact]
