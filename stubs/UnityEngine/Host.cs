@@ -184,6 +184,8 @@ namespace UnityEngine
 			{
 				foreach (Transform child in gameObject.transform.children.ToArray())
 					DestroyNow(child.gameObject);
+				// Marked first, so that leaving an inactive parent wakes nothing.
+				gameObject.destroyed = true;
 				gameObject.transform.SetParent(null, false);
 				foreach (Component component in gameObject.components)
 					component.destroyed = true;
