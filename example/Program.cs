@@ -79,8 +79,7 @@ public static class Example
 	static void Click(string name)
 	{
 		Dialog top = Scenes.current == 0 ? null : DialogController.instance.current;
-		Action handler = Buttons(top).FirstOrDefault(button => button.Key == name).Value;
-		if (handler != null)
+		if (Buttons(top).TryGetValue(name, out Action handler))
 			handler();
 		else
 			Console.Error.WriteLine("no button " + name + " to press here");
