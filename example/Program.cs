@@ -2,7 +2,7 @@
 // (Scenes), starts on the map, reads one command a line from standard input and prints a status
 // line after each:
 //   level N          choose level N on the map and open the StartLevel dialog
-//   click NAME       press a button: Back, Shop, BuyLives, Play, WatchVideo, Ok, Close, or a spell
+//   click NAME       press a button: Back, Shop, BuyLives (while shown), Play, WatchVideo, Ok, Close, or a spell
 //   down|drag|up X Y touch the play area at a world point
 //   wait S           run S seconds of frames
 //   pause | resume   the app goes to the background and back
@@ -109,7 +109,8 @@ public static class Example
 			MapMenu menu = MapMenu.instance;
 			buttons["Back"] = menu.OnBackClick;
 			buttons["Shop"] = menu.OnShopClick;
-			buttons["BuyLives"] = menu.OnShopLivesClick;
+			if (menu.buyLivesBtn.activeSelf)
+				buttons["BuyLives"] = menu.OnShopLivesClick;
 		}
 		else if (top == null && Scenes.current == 2 && TileRegion.instance.spellAnim.lastTrigger != "hide")
 		{

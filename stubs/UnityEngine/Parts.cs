@@ -1,7 +1,8 @@
 // Stand-in for the plain parts of UnityEngine that the game touches (no screen, sound device or
 // disk of Unity's): Camera, Input, Animator, Sprite, AudioClip, AudioSource, UI.Image, UI.Text,
-// HideInInspector, PlayerPrefs (in memory), TextAsset and Resources (Resources/<name>.json beside
-// the assembly), Debug, EventSystems and SceneManagement.
+// HideInInspector, PlayerPrefs (kept in PlayerPrefs.txt beside the assembly; deleting the file
+// starts afresh), TextAsset and Resources (Resources/<name>.json beside the assembly), Debug,
+// EventSystems and SceneManagement.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,13 +54,52 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
 	}
 
+	/// <summary>Keeps its ints as key=value lines in PlayerPrefs.txt beside the assembly, as Unity
+	/// keeps them on the device between runs: read on first use, written on each change.</summary>
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+		static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+		static Dictionary<string, int> ints;
 
-		public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int value) ? value : defaultValue;
-		public static void SetInt(string key, int value) => ints[key] = value;
-		public static void DeleteAll() => ints.Clear();
+		static Dictionary<string, int> Ints
+		{
+			get
+			{
+				if (ints == null)
+				{
+					ints = new Dictionary<string, int>();
+					foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+					{
+						int at = line.LastIndexOf('=');
+						if (at > 0 && int.TryParse(line.Substring(at + 1), out int value))
+							ints[line.Substring(0, at)] = value;
+					}
+				}
+				return ints;
+			}
+		}
+
+		static void Save()
+		{
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, int> pair in Ints)
+				lines.Add(pair.Key + "=" + pair.Value);
+			File.WriteAllLines(file, lines);
+		}
+
+		public static int GetInt(string key, int defaultValue = 0) => Ints.TryGetValue(key, out int value) ? value : defaultValue;
+
+		public static void SetInt(string key, int value)
+		{
+			Ints[key] = value;
+			Save();
+		}
+
+		public static void DeleteAll()
+		{
+			Ints.Clear();
+			Save();
+		}
 	}
 
 	public class TextAsset : Object
