@@ -27,12 +27,18 @@ static class Play
 		return status;
 	}
 
-	/// <summary>Writes level <paramref name="number"/> beside the example's level files, starts it
-	/// from the map and waits until it is loaded.</summary>
-	public static string Level(int number, Const.LevelType type, string bricks)
+	/// <summary>Writes level <paramref name="number"/> beside the example's level files.</summary>
+	public static void WriteLevel(int number, Const.LevelType type, string bricks)
 	{
 		File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "level_" + number + ".json"),
 			"{\"type\": " + (int)type + ", \"bricks\": \"" + bricks + "\", \"scores\": [1000, 2000, 3000]}");
+	}
+
+	/// <summary>Writes level <paramref name="number"/>, starts it from the map and waits until it
+	/// is loaded.</summary>
+	public static string Level(int number, Const.LevelType type, string bricks)
+	{
+		WriteLevel(number, type, bricks);
 		Begin();
 		return Run("level " + number, "click Play", "wait 0.3");
 	}

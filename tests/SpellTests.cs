@@ -26,7 +26,7 @@ public class SpellTests
 	static string PlayWith(string bricks, params string[] spells)
 	{
 		Play.Begin();
-		File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "level_203.json"), "{\"type\": 0, \"bricks\": \"" + bricks + "\", \"scores\": [1000, 2000, 3000]}");
+		Play.WriteLevel(203, Const.LevelType.Quest, bricks);
 		Play.Run("level 203");
 		return Play.Run(spells.Select(s => "click " + s).Append("click Play").Append("wait 0.3").ToArray());
 	}

@@ -15,7 +15,7 @@ public class iTween : MonoBehaviour
 	}
 
 	List<Vector3> points;
-	float duration, elapsed;
+	float length, duration, elapsed;
 	EaseType easeType;
 	string onComplete;
 
@@ -49,7 +49,8 @@ public class iTween : MonoBehaviour
 		tween.points = points;
 		tween.easeType = args["easetype"] is EaseType ease ? ease : EaseType.easeOutQuad;
 		tween.onComplete = args["oncomplete"] as string;
-		tween.duration = args.ContainsKey("speed") ? Length(points) / System.Convert.ToSingle(args["speed"]) : System.Convert.ToSingle(args["time"]);
+		tween.length = Length(points);
+		tween.duration = args.ContainsKey("speed") ? tween.length / System.Convert.ToSingle(args["speed"]) : System.Convert.ToSingle(args["time"]);
 	}
 
 	static float Length(List<Vector3> points)
@@ -65,7 +66,7 @@ public class iTween : MonoBehaviour
 		elapsed += Time.deltaTime;
 		float t = duration <= 0 ? 1 : System.Math.Min(1, elapsed / duration);
 		float eased = easeType == EaseType.linear ? t : 1 - (1 - t) * (1 - t);
-		transform.position = PointAt(eased * Length(points));
+		transform.position = PointAt(eased * length);
 		if (t >= 1)
 		{
 			Destroy(this);
