@@ -137,8 +137,8 @@ public class PlayerControll : MonoBehaviour, IDragHandler, IPointerDownHandler, 
 		if (targetPos.x - player.widthSize / 2 < leftWall.transform.position.x + leftWall.sizeDelta.x / 100)
 			targetPos = new Vector3(leftWall.transform.position.x + player.widthSize / 2 + leftWall.sizeDelta.x / 100, targetPos.y);
 
-		if (targetPos.x + player.widthSize / 2 > rightWall.transform.position.x - leftWall.sizeDelta.x / 100)
-			targetPos = new Vector3(rightWall.transform.position.x - player.widthSize / 2 - leftWall.sizeDelta.x / 100, targetPos.y);
+		if (targetPos.x + player.widthSize / 2 > rightWall.transform.position.x - rightWall.sizeDelta.x / 100)
+			targetPos = new Vector3(rightWall.transform.position.x - player.widthSize / 2 - rightWall.sizeDelta.x / 100, targetPos.y);
 
 		player.SetTargetPosition(targetPos);
 	}
