@@ -47,7 +47,7 @@ public class Monster : MonoBehaviour {
 		TileRegion.instance.UpdateMonsterRegion (this);
 		// One cell is 55 local units, or 0.55 world units. For example, offset (1,1) moves by
 		// (0.55, -0.55). Board y grows downward, hence the negated y.
-		Vector3 targetPos = transform.position + new Vector3 (pos.x * 55 / 100, -pos.y * 55 / 100);
+		Vector3 targetPos = transform.position + new Vector3 (pos.x * TileRegion.TILE_WIDTH / 100, -pos.y * TileRegion.TILE_HEIGHT / 100);
 		iTween.MoveTo (gameObject, iTween.Hash (
 			"position", targetPos,
 			"easetype", iTween.EaseType.easeOutQuad,
@@ -60,8 +60,8 @@ public class Monster : MonoBehaviour {
 		if (moving) {
 			Vector3 pos = GetComponent<RectTransform> ().localPosition;
 			// Rounds to the nearest cell, so mid-tween the position flips halfway between cells.
-			int x = Mathf.RoundToInt(pos.x / 55);
-			int y = Mathf.RoundToInt(-pos.y / 55);
+			int x = Mathf.RoundToInt(pos.x / TileRegion.TILE_WIDTH);
+			int y = Mathf.RoundToInt(-pos.y / TileRegion.TILE_HEIGHT);
 			Vector2 newPos = new Vector2 (x, y);
 			if (position != newPos) {
 				position = newPos;
