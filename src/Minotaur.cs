@@ -27,7 +27,7 @@ public class Minotaur : Boss
 
 	public bool SpawnAEffect(Vector3 pos, int deltaY)
 	{
-		GameObject eff = (GameObject) GameObject.Instantiate(MonoUtil.instance.minotaurSkillEffect);
+		GameObject eff = GameObject.Instantiate(MonoUtil.instance.minotaurSkillEffect);
 		eff.transform.localScale = Vector3.one;
 		// Each step lies 0.55 units lower; z -1 draws it in front of the board.
 		eff.transform.position = pos + new Vector3(0, -0.55f * deltaY, -1);

@@ -87,7 +87,7 @@ public class Player : MonoBehaviour {
 			{
 				// Moves at a constant 12 units per second toward the target. Only x changes, so y
 				// and z keep their values.
-				transform.position += (distance.x < 0 ? Vector3.left.x : Vector3.right.x) * speed * Time.deltaTime * new Vector3(1,0,0);
+				transform.position += (distance.x < 0 ? Vector3.left : Vector3.right) * speed * Time.deltaTime;
 				
 				stand.SetActive(false);
 				left.SetActive(distance.x < 0);
@@ -159,7 +159,7 @@ public class Player : MonoBehaviour {
 
 	public void SpawnABullet()
 	{
-		Bullet bullet = (Bullet)Instantiate(MonoUtil.instance.playerBulletPrefab);
+		Bullet bullet = Instantiate(MonoUtil.instance.playerBulletPrefab);
 		bullet.transform.SetParent(TileRegion.instance.ballRegion);
 		bullet.transform.localScale = Vector3.one;
 		// Shots alternate 0.35 units left and right of the launch point.
@@ -200,7 +200,7 @@ public class Player : MonoBehaviour {
 			isStunned = true;
 			stunTime = CUtils.GetCurrentTimeInMills();
 
-			stunEffect = (GameObject)Instantiate(MonoUtil.instance.stunEffect, transform.position - Vector3.forward, Quaternion.identity);
+			stunEffect = Instantiate(MonoUtil.instance.stunEffect, transform.position - Vector3.forward, Quaternion.identity);
 		}
 		else if (type == Const.ItemType.Shooter)
 		{

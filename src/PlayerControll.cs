@@ -104,7 +104,7 @@ public class PlayerControll : MonoBehaviour, IDragHandler, IPointerDownHandler, 
 		// Draws 10 guide dots spaced 0.5 units along the aim, from 0.5 to 5 units out.
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject ball = (GameObject)Instantiate(MonoUtil.instance.lineBallPrefab);
+			GameObject ball = Instantiate(MonoUtil.instance.lineBallPrefab);
 			ball.transform.SetParent(transform);
 			ball.transform.localScale = Vector3.one;
 			ball.transform.position = (direct * 0.5f * (i + 1) + startPos.position);

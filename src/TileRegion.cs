@@ -247,7 +247,7 @@ public class TileRegion : MonoBehaviour
 
 	public void ShowPlusScore(Vector3 position, int score)
 	{
-		PlusScore plusScore = (PlusScore)GameObject.Instantiate(MonoUtil.instance.plusScorePrefab, position, Quaternion.identity);
+		PlusScore plusScore = GameObject.Instantiate(MonoUtil.instance.plusScorePrefab, position, Quaternion.identity);
 		plusScore.transform.SetParent(transform);
 		// Bigger awards are drawn larger: above 400 at 1.2x, above 100 at 1x, otherwise 0.8x.
 		plusScore.transform.localScale = score > 400 ? Vector3.one * 1.2f : score > 100 ? Vector3.one :  Vector3.one * 0.8f;
@@ -291,7 +291,7 @@ public class TileRegion : MonoBehaviour
 
 	public Ball SpawnBall()
 	{
-		Ball ball = (Ball)GameObject.Instantiate(ballPrefab);
+		Ball ball = GameObject.Instantiate(ballPrefab);
 		ball.transform.SetParent(ballRegion);
 		ball.transform.localScale = Vector3.one;
 		ball.transform.position = PlayerControll.instance.startPos.position;
@@ -305,7 +305,7 @@ public class TileRegion : MonoBehaviour
 		float rand = Random.Range(0f, 1f);
 		// Picks the coin prefab: 10% type 0, 40% type 1, 50% type 2.
 		int coinType = rand < 0.1f ? 0 : rand < 0.5f ? 1 : 2;
-		Item coin = (Item)GameObject.Instantiate(MonoUtil.instance.coinPrefabs[coinType]);
+		Item coin = GameObject.Instantiate(MonoUtil.instance.coinPrefabs[coinType]);
 		coin.transform.SetParent(ballRegion);
 		coin.transform.localScale = Vector3.one;
 		coin.transform.position = newPos;
@@ -402,39 +402,39 @@ public class TileRegion : MonoBehaviour
 		switch (itemType[0])
 		{
 			case 'b':
-                spawnedTile = (Brick)Instantiate(currWorld == 0 ? MonoUtil.instance.brickPrefabs[type] : currWorld == 1 ? MonoUtil.instance.brick2Prefabs[type]: MonoUtil.instance.brick3Prefabs[type]);
+                spawnedTile = Instantiate(currWorld == 0 ? MonoUtil.instance.brickPrefabs[type] : currWorld == 1 ? MonoUtil.instance.brick2Prefabs[type]: MonoUtil.instance.brick3Prefabs[type]);
 				spawnedTile.UpdateSprite();
 				break;
 			case 'h':
-				spawnedTile = (Brick)Instantiate(MonoUtil.instance.bigBrickPrefabs[type]);
+				spawnedTile = Instantiate(MonoUtil.instance.bigBrickPrefabs[type]);
 				spawnedTile.UpdateSprite();
 				break;
 			case 'g':
-                spawnedTile = (Brick)Instantiate(currWorld == 0 ? MonoUtil.instance.grassPrefabs[type] : currWorld == 1 ? MonoUtil.instance.grass2Prefabs[type] : MonoUtil.instance.grass3Prefabs[type]);
+                spawnedTile = Instantiate(currWorld == 0 ? MonoUtil.instance.grassPrefabs[type] : currWorld == 1 ? MonoUtil.instance.grass2Prefabs[type] : MonoUtil.instance.grass3Prefabs[type]);
 				break;
 			case 'p':
-				spawnedTile = (Gift)Instantiate(MonoUtil.instance.giftPrefab);
+				spawnedTile = Instantiate(MonoUtil.instance.giftPrefab);
 				break;
 			case 'r':
-				spawnedTile = (Rock)Instantiate(MonoUtil.instance.rockPrefabs[type]);
+				spawnedTile = Instantiate(MonoUtil.instance.rockPrefabs[type]);
 				break;
 			case 'k':
-				spawnedTile = (Key)Instantiate(MonoUtil.instance.keyPrefabs[type]);
+				spawnedTile = Instantiate(MonoUtil.instance.keyPrefabs[type]);
 				((Key)spawnedTile).keyType = type;
 				break;
 			case 'l':
-				spawnedTile = (Lock)Instantiate(MonoUtil.instance.lockPrefabs[type]);
+				spawnedTile = Instantiate(MonoUtil.instance.lockPrefabs[type]);
 				((Lock)spawnedTile).lockType = type;
 				break;
 			case 'x':
-				spawnedTile = (Bomb)Instantiate(MonoUtil.instance.bombPrefab);
+				spawnedTile = Instantiate(MonoUtil.instance.bombPrefab);
 				break;
 			case 's':
-				spawnedTile = (Cannon)Instantiate(MonoUtil.instance.cannonPrefab);
+				spawnedTile = Instantiate(MonoUtil.instance.cannonPrefab);
 				cannons.Add((Cannon)spawnedTile);
 				break;
 			case 'n':
-				spawnedTile = (MonsterBox)Instantiate(MonoUtil.instance.monsterBoxPrefabs[type]);
+				spawnedTile = Instantiate(MonoUtil.instance.monsterBoxPrefabs[type]);
 				if (levelType == Const.LevelType.Defeat)
 				{
 					numOfItems++;
@@ -457,7 +457,7 @@ public class TileRegion : MonoBehaviour
 				}
 				break;
 			case 'c':
-				spawnedTile = (Cage)Instantiate(MonoUtil.instance.cagePrefab);
+				spawnedTile = Instantiate(MonoUtil.instance.cagePrefab);
 				if (levelType == Const.LevelType.Rescue)
 				{
 					numOfItems++;
@@ -486,7 +486,7 @@ public class TileRegion : MonoBehaviour
     {
         Timer.Schedule(this, delay, () =>
         {
-            Monster spawnedMonster = (Monster)Instantiate(MonoUtil.instance.monsterPrefabs[index]);
+            Monster spawnedMonster = Instantiate(MonoUtil.instance.monsterPrefabs[index]);
             spawnedMonster.transform.SetParent(rowRegions[(int)pos.y]);
             spawnedMonster.transform.localScale = Vector3.one;
             spawnedMonster.transform.localPosition = newPos;
@@ -499,7 +499,7 @@ public class TileRegion : MonoBehaviour
     {
         Timer.Schedule(this, delay, () =>
         {
-            Boss spawnedBoss = (Boss)Instantiate(MonoUtil.instance.bossPrefabs[index]);
+            Boss spawnedBoss = Instantiate(MonoUtil.instance.bossPrefabs[index]);
             spawnedBoss.transform.SetParent(rowRegions[(int)pos.y]);
             spawnedBoss.transform.localScale = Vector3.one;
             spawnedBoss.transform.localPosition = newPos;
@@ -537,7 +537,7 @@ public class TileRegion : MonoBehaviour
 	public void ShowMeteorEffect(Brick tile)
 	{
 		Vector3 pos = tile.GetCenterPosition();
-		GameObject effect = (GameObject)GameObject.Instantiate(MonoUtil.instance.meteorEffect, pos, Quaternion.identity);
+		GameObject effect = GameObject.Instantiate(MonoUtil.instance.meteorEffect, pos, Quaternion.identity);
 		effect.transform.localScale = Vector3.one * 0.4f;
 	}
 
