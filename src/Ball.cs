@@ -62,7 +62,7 @@ public class Ball : MonoBehaviour
 		RectTransform leftWall = PlayerControll.instance.leftWall, rightWall = PlayerControll.instance.rightWall;
 		// The walls' inner edges, measured as PlayerControll.SetTarget does.
 		float left = leftWall.transform.position.x + leftWall.sizeDelta.x / 100;
-		float right = rightWall.transform.position.x - leftWall.sizeDelta.x / 100;
+		float right = rightWall.transform.position.x - rightWall.sizeDelta.x / 100;
 
 		float x = pos.x + direct.x * distance;
 		if (direct.x < 0 && x - radius < left || direct.x > 0 && x + radius > right
